@@ -145,6 +145,7 @@ internal class ColorDialog : Form
 		StartPosition = FormStartPosition.CenterParent;
 		Text = "編集領域カラー設定";
 		Load += FrmColorLoad;
+		FormClosing += FrmColorFormClosing;
 		ResumeLayout(false);
 	}
 

@@ -71,11 +71,17 @@ public class LoginDialog : Form
             {
                 try
                 {
+                    OpenDatabase(UserName.Text, Password.Text, HostName.Text);
+                    Properties.Settings.Default.UserName = UserName.Text;
+                    Properties.Settings.Default.Password = Password.Text;
+                    Properties.Settings.Default.HostName = HostName.Text;
+                    DialogResult = DialogResult.OK;
                     Hide();
                 }
                 catch (Exception ex2)
                 {
                     Interaction.MsgBox("データベースのオープンで失敗しました。" + ex2.ToString(), MsgBoxStyle.Critical, "ログイン");
+                    DialogResult = DialogResult.Abort;
                     Application.Exit();
                 }
             }
@@ -153,7 +159,6 @@ public class LoginDialog : Form
         _Cancel.UseVisualStyleBackColor = false;
         _Cancel.Click += Cancel_Click;
         _OK.BackColor = System.Drawing.SystemColors.Control;
-        _OK.DialogResult = System.Windows.Forms.DialogResult.OK;
         _OK.ForeColor = System.Drawing.SystemColors.ControlText;
         _OK.Location = new System.Drawing.Point(135, 101);
         _OK.Margin = new System.Windows.Forms.Padding(4);

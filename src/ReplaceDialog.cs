@@ -153,7 +153,7 @@ public partial class ReplaceDialog : Form
         {
             // With no selection, startPos keeps its previous value, which is 0 on first use.
             if (_RichTextBox.SelectionLength > 0)
-                startPos = _RichTextBox.SelectionLength;
+                startPos = _RichTextBox.SelectionStart;
         }
         else
         {

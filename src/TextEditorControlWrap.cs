@@ -201,7 +201,7 @@ namespace CsSQLClient
             {
                 int selLength;
 
-                // 選択領域がない場合は、 ActiveTextAreaControl.Caret.Column を返す
+                // 選択領域がない場合は、 ActiveTextAreaControl.Caret.Offset を返す
                 if (_TextEditorControl.ActiveTextAreaControl.SelectionManager.SelectionCollection.Count > 0)
                 {
                     selLength = _TextEditorControl.ActiveTextAreaControl.SelectionManager.SelectionCollection[0].Offset;
@@ -209,7 +209,7 @@ namespace CsSQLClient
                 }
                 else
                 {
-                    return _TextEditorControl.ActiveTextAreaControl.Caret.Column;
+                    return _TextEditorControl.ActiveTextAreaControl.Caret.Offset;
                 }
             }
             set
@@ -386,6 +386,7 @@ namespace CsSQLClient
                 return;
             }
 
+            Copy();
             DeleteSelection(TextArea);
         }
 

@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace CsSQLClient.Tests;
+
+/// <summary>
+/// Runs each test's window work on an STA thread of its own, from the folder that holds the
+/// program's files, as the program runs; and answers the modal windows that the program opens.
+/// A thread of its own, since Application.Exit ends the message loops of its thread for good.
+/// </summary>
+internal static class Ui
+{
+    public static void Run(Action body)
+    {
+        Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+        Exception failure = null;
+        var thread = new Thread(() =>
+        {
+            try
+            {
+                Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
+                body();
+            }
+            catch (Exception ex)
+            {
+                failure = ex;
+            }
+        });
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.IsBackground = true;
+        thread.Start();
+        if (!thread.Join(TimeSpan.FromMinutes(1)))
+            throw new TimeoutException("The windows did not close.");
+        if (failure != null)
+            ExceptionDispatchInfo.Capture(failure).Throw();
+    }
+
+    /// <summary>
+    /// Runs open, and answers each window that opens meanwhile, the newest first, with the next
+    /// answer. Gives back what each window said: a message box's text, else the window's title.
+    /// A window whose answer fails is closed, and the failure thrown once open returns.
+    /// </summary>
+    public static List<string> Answer(Action open, params Action<Form>[] answers)
+    {
+        var said = new List<string>();
+        var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+        int next = 0;
+        Exception failure = null;
+        using var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        timer.Tick += (sender, e) =>
+        {
+            Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !seen.Contains(f));
+            if (form == null)
+                return;
+            seen.Add(form);
+            said.Add(form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as string ?? form.Text);
+            Action<Form> answer = next < answers.Length ? answers[next++] : null;
+            // Answered later from the message loop: a timer does not tick again while its own
+            // handler runs, and the answer may open the next window.
+            form.BeginInvoke(new Action(() =>
+            {
+                try
+                {
+                    answer(form);
+                }
+                catch (Exception ex)
+                {
+                    failure ??= ex;
+                    form.Close();
+                }
+            }));
+        };
+        timer.Start();
+        open();
+        timer.Stop();
+        if (failure != null)
+            ExceptionDispatchInfo.Capture(failure).Throw();
+        return said;
+    }
+
+    /// <summary>
+    /// Clicks the button with that caption, as in a message box.
+    /// </summary>
+    public static void Click(Form form, string caption)
+    {
+        form.Controls.OfType<Button>().First(button => button.Text == caption).PerformClick();
+    }
+}
