@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using CsSQLClient.Properties;
@@ -41,11 +42,18 @@ public class LoginTests
     }
 
     /// <summary>
-    /// The main window may show before its message loop ends; Program.Main returns only if the
-    /// program ends by itself.
+    /// Opens the main window as StartMain does, with these answers; gives back what the windows
+    /// said and whether Application.Exit closed the main window.
     /// </summary>
-    private static void EndsByItself(Form main)
+    private static (List<string> Said, bool Ended) StartAndEnd(params Action<Form>[] answers)
     {
+        var main = new Main();
+        bool ended = false;
+        main.FormClosing += (sender, e) => ended = e.CloseReason == CloseReason.ApplicationExitCall;
+        var said = Ui.Answer(main.Show, answers);
+        // Takes the quit message that Application.Exit may leave for the loop of Program.Main.
+        Application.DoEvents();
+        return (said, ended && main.IsDisposed);
     }
 
     [Fact]
@@ -54,17 +62,17 @@ public class LoginTests
         Ui.Run(() =>
         {
             bool openAfterEmpty = false;
-            var said = Database.RunProgram(
+            var (said, ended) = StartAndEnd(
                 login =>
                 {
                     Database.LogIn(login, "");
                     openAfterEmpty = login.Visible;
                     ((LoginDialog)login).Cancel.PerformClick();
                 },
-                box => Ui.Click(box, "OK"),
-                EndsByItself);
+                box => Ui.Click(box, "OK"));
             Assert.Equal("パスワードが正しくありません。もう一度入力してください !", said[1]);
             Assert.True(openAfterEmpty);
+            Assert.True(ended);
         });
     }
 
@@ -73,9 +81,10 @@ public class LoginTests
     {
         Ui.Run(() =>
         {
-            var said = Database.RunProgram(login => Database.LogIn(login, "wrong"), box => Ui.Click(box, "OK"), EndsByItself);
+            var (said, ended) = StartAndEnd(login => Database.LogIn(login, "wrong"), box => Ui.Click(box, "OK"));
             Assert.StartsWith("データベースのオープンで失敗しました。", said[1]);
             Assert.Contains("Login failed", said[1]);
+            Assert.True(ended);
         });
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -10,32 +11,47 @@ using System.Windows.Forms;
 namespace CsSQLClient.Tests;
 
 /// <summary>
-/// Runs each test's window work on an STA thread of its own, from the folder that holds the
-/// program's files, as the program runs; and answers the modal windows that the program opens.
-/// A thread of its own, since Application.Exit ends the message loops of its thread for good.
+/// Runs the tests' window work on one STA thread, from the folder that holds the program's files,
+/// as the program runs; and answers the modal windows that the program opens. One thread for all:
+/// Mono posts the quit message of Application.Exit to the queue of the first thread that opened
+/// a window.
 /// </summary>
 internal static class Ui
 {
+    private static readonly BlockingCollection<Action> work = new();
+
+    static Ui()
+    {
+        var thread = new Thread(() =>
+        {
+            foreach (Action action in work.GetConsumingEnumerable())
+                action();
+        });
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.IsBackground = true;
+        thread.Start();
+    }
+
     public static void Run(Action body)
     {
         Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
         Exception failure = null;
-        var thread = new Thread(() =>
+        using var done = new ManualResetEventSlim();
+        work.Add(() =>
         {
             try
             {
-                Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
                 body();
             }
             catch (Exception ex)
             {
                 failure = ex;
             }
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                form.Dispose();
+            done.Set();
         });
-        thread.SetApartmentState(ApartmentState.STA);
-        thread.IsBackground = true;
-        thread.Start();
-        if (!thread.Join(TimeSpan.FromMinutes(1)))
+        if (!done.Wait(TimeSpan.FromMinutes(1)))
             throw new TimeoutException("The windows did not close.");
         if (failure != null)
             ExceptionDispatchInfo.Capture(failure).Throw();
