@@ -19,18 +19,15 @@ public class LoginTests
             Settings.Default.UserName = "someone";
             string filledUser = null, mode = null;
             ConnectionState state = ConnectionState.Closed;
-            Database.RunProgram(
-                login =>
-                {
-                    filledUser = ((LoginDialog)login).UserName.Text;
-                    Database.LogIn(login);
-                },
-                main =>
-                {
-                    mode = Program.SQL.TextMode;
-                    state = CommonSQL.Connection.State;
-                    main.Close();
-                });
+            Database.RunProgram(login =>
+            {
+                filledUser = ((LoginDialog)login).UserName.Text;
+                Database.LogIn(login);
+                mode = Program.SQL.TextMode;
+                state = CommonSQL.Connection.State;
+                var main = (Form)login.Owner;
+                main.Shown += (sender, e) => main.Close();
+            });
             Assert.Equal("someone", filledUser);
             Assert.Equal("SQL", mode);
             Assert.Equal(ConnectionState.Open, state);

@@ -58,8 +58,8 @@ internal static class Ui
     }
 
     /// <summary>
-    /// Runs open, and answers each window that opens meanwhile, the newest first, with the next
-    /// answer. Gives back what each window said: a message box's text, else the window's title.
+    /// Runs open, and answers each modal window that opens meanwhile, the newest first, with the
+    /// next answer. Gives back what each window said: a message box's text, else the window's title.
     /// A window whose answer fails is closed, and the failure thrown once open returns.
     /// </summary>
     public static List<string> Answer(Action open, params Action<Form>[] answers)
@@ -71,7 +71,7 @@ internal static class Ui
         using var timer = new System.Windows.Forms.Timer { Interval = 50 };
         timer.Tick += (sender, e) =>
         {
-            Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !seen.Contains(f));
+            Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !seen.Contains(f));
             if (form == null)
                 return;
             seen.Add(form);
