@@ -58,17 +58,17 @@ public class LoginTests
     {
         Ui.Run(() =>
         {
-            bool openAfterEmpty = false;
+            var afterEmpty = DialogResult.OK;
             var (said, ended) = StartAndEnd(
                 login =>
                 {
                     Database.LogIn(login, "");
-                    openAfterEmpty = login.Visible;
+                    afterEmpty = login.DialogResult;
                     ((LoginDialog)login).Cancel.PerformClick();
                 },
                 box => Ui.Click(box, "OK"));
             Assert.Equal("パスワードが正しくありません。もう一度入力してください !", said[1]);
-            Assert.True(openAfterEmpty);
+            Assert.Equal(DialogResult.None, afterEmpty);
             Assert.True(ended);
         });
     }
