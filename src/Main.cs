@@ -14,6 +14,8 @@ public partial class Main : Form
     /// </summary>
     private ReplaceDialog _ReplaceDialog;
 
+    private const string FileFilter = "SQLファイル (*.sql)|*.sql|すべてのファイル (*.*)|*.*";
+
     public Main()
     {
         InitializeComponent();
@@ -87,8 +89,6 @@ public partial class Main : Form
         if (dialog.ShowDialog(this) == DialogResult.OK)
             Program.SQL.SaveFile(dialog.FileName, 0);
     }
-
-    private const string FileFilter = "SQLファイル (*.sql)|*.sql|すべてのファイル (*.*)|*.*";
 
     private void ExitMenuItem_Click(object sender, EventArgs e) => Close();
 
