@@ -54,11 +54,7 @@ namespace ICSharpCode.TextEditor.Document
 
         public char GetCharAt(int offset) => textArea.Text[offset];
 
-        public int GetLineNumberForOffset(int offset)
-        {
-            int line = LineStarts().BinarySearch(offset);
-            return line >= 0 ? line : ~line - 1;
-        }
+        public int GetLineNumberForOffset(int offset) => LineOf(LineStarts(), offset);
 
         /// <summary>
         /// The line's offset and its length without the line break.
@@ -72,8 +68,9 @@ namespace ICSharpCode.TextEditor.Document
 
         public TextLocation OffsetToPosition(int offset)
         {
-            int line = GetLineNumberForOffset(offset);
-            return new TextLocation(offset - LineStarts()[line], line);
+            List<int> starts = LineStarts();
+            int line = LineOf(starts, offset);
+            return new TextLocation(offset - starts[line], line);
         }
 
         internal int PositionToOffset(TextLocation position)
@@ -90,6 +87,12 @@ namespace ICSharpCode.TextEditor.Document
         public void RequestUpdate(TextAreaUpdate update)
         {
             textArea.Invalidate();
+        }
+
+        private static int LineOf(List<int> starts, int offset)
+        {
+            int line = starts.BinarySearch(offset);
+            return line >= 0 ? line : ~line - 1;
         }
 
         private List<int> LineStarts()
