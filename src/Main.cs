@@ -149,11 +149,11 @@ public partial class Main : Form
         ExecuteSQLProcess(string.IsNullOrEmpty(sql) ? Program.SQL.Text : sql, "SQL実行ボタン");
     }
 
-    private void HistoryMenuItem_Click(object sender, EventArgs e)
-    {
-        using var dialog = new SQLHistoryDialog(this);
-        dialog.ShowDialog(this);
-    }
+    /// <summary>
+    /// The history opens modeless, as 置換 does: it closes itself with Dispose, which under Mono
+    /// would leave the main window disabled after a modal loop.
+    /// </summary>
+    private void HistoryMenuItem_Click(object sender, EventArgs e) => new SQLHistoryDialog(this).Show(this);
 
     private void ColorMenuItem_Click(object sender, EventArgs e)
     {

@@ -11,6 +11,20 @@ public class SqlTests
 {
     private static DataTable Result(Main main) => (DataTable)main.ResultGrid.DataSource;
 
+    /// <summary>
+    /// Opens the history from the menu, acts on it from the message loop as a user does, and
+    /// checks that the main window works again afterwards.
+    /// </summary>
+    private static SQLHistoryDialog FromTheMenu(Main main, Action<SQLHistoryDialog> act)
+    {
+        SQLHistoryDialog dialog = null;
+        main.BeginInvoke(new Action(() => act(dialog = Application.OpenForms.OfType<SQLHistoryDialog>().Single())));
+        Database.MenuItem(main, "履歴(&H)...").PerformClick();
+        Application.DoEvents();
+        Assert.True(main.Enabled);
+        return dialog;
+    }
+
     [Fact]
     public void RowsGoToTheGrid_CountsToTheStatusLine_ErrorsToAMessage_AllJoinTheHistory()
     {
@@ -73,17 +87,24 @@ public class SqlTests
             Assert.Equal("second", Result(main).Columns[0].ColumnName);
             Assert.False(dialog.IsDisposed);
 
-            // A double-click runs the entry and closes the dialog.
-            dialog.SQLHist.SelectedIndex = 0;
-            typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(dialog.SQLHist, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0) });
+            dialog.DialogClose.PerformClick();
+            Assert.True(dialog.IsDisposed);
+
+            // A double-click runs the entry and closes the dialog; so does コピー, after copying it.
+            dialog = FromTheMenu(main, history =>
+            {
+                history.SQLHist.SelectedIndex = 0;
+                typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(history.SQLHist, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0) });
+            });
             Assert.Equal("first", Result(main).Columns[0].ColumnName);
             Assert.True(dialog.IsDisposed);
 
-            dialog = new SQLHistoryDialog(main);
-            dialog.Show();
-            dialog.SQLHist.SelectedIndex = 0;
-            dialog.Copy.PerformClick();
+            dialog = FromTheMenu(main, history =>
+            {
+                history.SQLHist.SelectedIndex = 0;
+                history.Copy.PerformClick();
+            });
             Assert.Equal("SELECT 1 AS first", Clipboard.GetText());
             Assert.True(dialog.IsDisposed);
 
