@@ -25,10 +25,11 @@ public partial class Main : Form
     {
         Program.SQL = new TextEditorControlWrap(SQLEditor);
         Program.SQL.TextMode = "SQL";
-        // The colours that SQL-Mode.xshd ships with; the basic colour is the text's own.
+        // The colours that SQL-Mode.xshd ships with; the basic colour is the text's own, white on
+        // the dark background.
         Program.SQL.TextColor = new TextEditorControlWrap.TXTCOLOR
         {
-            basicColor = Color.Black,
+            basicColor = Settings.Default.darkMode ? Color.White : Color.Black,
             reserveColor = Color.Blue,
             commentColor = Color.Green,
             symbolColor = Color.Teal,

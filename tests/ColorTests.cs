@@ -60,6 +60,8 @@ public class ColorTests
             TextArea area = Program.SQL.ActiveTextAreaControl.TextArea;
             Assert.Equal(DarkBack.ToArgb(), area.BackColor.ToArgb());
             Program.SQL.Text = "SELECT 1";
+            area.Select(6, 1);
+            Assert.Equal(Color.White.ToArgb(), area.SelectionColor.ToArgb());
             Color chosen = Color.FromArgb(200, 0, 100), shown = Color.Empty, picked = Color.Empty, drawn = Color.Empty;
             string stored = null;
             using var dialog = new ColorDialog();
