@@ -72,18 +72,40 @@ public class EditorTests
         {
             using Main main = Database.StartMain();
             string file = Path.GetTempFileName();
-            Program.SQL.Text = "SELECT '日本語'\nFROM t";
+            Program.SQL.Text = "SELECT '日本語'\nFROM t /*\n*/xy";
             Program.SQL.SaveFile(file, 0);
             Program.SQL.Clear();
             Program.SQL.LoadFile(file, 0);
             File.Delete(file);
-            Assert.Equal("SELECT '日本語'\nFROM t", Program.SQL.Text);
+            Assert.Equal("SELECT '日本語'\nFROM t /*\n*/xy", Program.SQL.Text);
             Assert.Equal("SQL", Program.SQL.TextMode);
             TextArea area = Program.SQL.ActiveTextAreaControl.TextArea;
             area.Select(0, 6);
             Assert.Equal(Color.Blue.ToArgb(), area.SelectionColor.ToArgb());
             area.Select(7, 5);
             Assert.Equal(Color.Brown.ToArgb(), area.SelectionColor.ToArgb());
+            // A comment over a line break ends where it ends.
+            area.Select(25, 1);
+            Assert.Equal(Color.Black.ToArgb(), area.SelectionColor.ToArgb());
+        });
+    }
+
+    [Fact]
+    public void TypedText_IsDrawnAtOnceInTheSqlModeColours()
+    {
+        Ui.Run(() =>
+        {
+            using Main main = Database.StartMain();
+            foreach (char key in "select 42 -- x")
+                Program.SQL.SelectedText = key.ToString();
+            Assert.Equal(14, Program.SQL.SelectionStart);
+            TextArea area = Program.SQL.ActiveTextAreaControl.TextArea;
+            Assert.Equal(new[] { Color.Blue, Color.Black, Color.Purple, Color.Black, Color.Green }.Select(color => color.ToArgb()),
+                new[] { (0, 6), (6, 1), (7, 2), (9, 1), (10, 4) }.Select(part =>
+                {
+                    area.Select(part.Item1, part.Item2);
+                    return area.SelectionColor.ToArgb();
+                }));
         });
     }
 

@@ -2,6 +2,7 @@
 // the editor control, built on a Windows Forms RichTextBox, with only the members that
 // CsSQLClient calls.
 using System;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using ICSharpCode.TextEditor.Document;
@@ -104,6 +105,10 @@ namespace ICSharpCode.TextEditor
     {
         internal readonly DefaultDocument document;
 
+        // The text as Highlight last drew it, and the colour that each of its characters has.
+        private string drawnText = "";
+        private Color[] drawnColors = new Color[0];
+
         public TextArea()
         {
             AcceptsTab = true;
@@ -124,6 +129,8 @@ namespace ICSharpCode.TextEditor
             get => base.Text;
             set
             {
+                // New text comes in the text box's own colour: none of it is drawn yet.
+                drawnText = "";
                 base.Text = value?.Replace("\r\n", "\n");
                 Highlight();
             }
@@ -132,6 +139,7 @@ namespace ICSharpCode.TextEditor
         protected override void OnTextChanged(EventArgs e)
         {
             document?.UndoStack.Record();
+            Highlight(changed: true);
             base.OnTextChanged(e);
         }
 
@@ -172,27 +180,100 @@ namespace ICSharpCode.TextEditor
         }
 
         /// <summary>
-        /// Draws the whole text in the strategy's colours: "Default" for the rest of the text and
-        /// the background.
+        /// Draws the text in the strategy's colours: "Default" for the rest of the text and the
+        /// background, each character once, as the text box keeps what it has drawn. Where the text
+        /// box takes new text, it may move the colours beside it, so the runs of colour around the
+        /// change are drawn anew, and where all the text is new, it takes "Default" as a whole
+        /// first. Right after a change, only the lines that it touched are drawn, so that typing
+        /// stays quick in a long text; the rest follows when the text is refreshed.
         /// </summary>
-        internal void Highlight()
+        internal void Highlight(bool changed = false)
         {
             DefaultHighlightingStrategy strategy = document?.HighlightingStrategy;
             if (strategy == null)
             {
                 return;
             }
-            int start = SelectionStart, length = SelectionLength;
+            string text = Text;
             HighlightColor normal = strategy.GetColorFor("Default");
-            BackColor = normal.BackgroundColor;
-            SelectAll();
-            SelectionColor = normal.Color;
-            foreach (var (offset, count, color) in strategy.Tokens(Text))
+            var colors = new Color[text.Length];
+            for (int i = 0; i < text.Length; i++)
             {
-                Select(offset, count);
-                SelectionColor = color;
+                colors[i] = normal.Color;
             }
-            Select(start, length);
+            foreach (var (offset, count, color) in strategy.Tokens(text))
+            {
+                for (int i = offset; i < offset + count; i++)
+                {
+                    colors[i] = color;
+                }
+            }
+            int before = 0, after = 0;
+            while (before < text.Length && before < drawnText.Length && text[before] == drawnText[before])
+            {
+                before++;
+            }
+            while (after < text.Length - before && after < drawnText.Length - before && text[text.Length - 1 - after] == drawnText[drawnText.Length - 1 - after])
+            {
+                after++;
+            }
+            int from = text.Length, to = text.Length, first = 0, last = text.Length;
+            if (text != drawnText)
+            {
+                from = Math.Max(before - 1, 0);
+                to = Math.Min(text.Length - after + 1, text.Length);
+                for (int runs = 0; runs < 2; runs++)
+                {
+                    for (from = Math.Max(from - runs, 0); from > 0 && colors[from - 1] == colors[from]; from--)
+                    {
+                    }
+                    for (to = Math.Min(to + runs, text.Length); to < text.Length && colors[to] == colors[to - 1]; to++)
+                    {
+                    }
+                }
+            }
+            if (changed)
+            {
+                first = before == 0 ? 0 : text.LastIndexOf('\n', before - 1) + 1;
+                last = text.IndexOf('\n', text.Length - after);
+                last = last < 0 ? text.Length : last;
+            }
+            bool all = before + after == 0, moved = all && text.Length > 0;
+            int start = SelectionStart, length = SelectionLength;
+            if (moved)
+            {
+                SelectAll();
+                SelectionColor = normal.Color;
+            }
+            // What the text box has drawn where the text did not change.
+            Color Was(int i) => i < before ? drawnColors[i] : drawnColors[i - text.Length + drawnText.Length];
+            // The text box colours a run across a line break one character too far: runs stop there.
+            bool Drawn(int i) => text[i] == '\n' || i < first || i >= last
+                || (i < from || i >= to ? Was(i) == colors[i] : all && colors[i] == normal.Color);
+            var drawn = new Color[text.Length];
+            BackColor = normal.BackgroundColor;
+            for (int i = 0, end; i < text.Length; i = end)
+            {
+                for (end = i + 1; !Drawn(i) && end < text.Length && colors[end] == colors[i] && !Drawn(end); end++)
+                {
+                }
+                if (!Drawn(i))
+                {
+                    Select(i, end - i);
+                    SelectionColor = colors[i];
+                    moved = true;
+                }
+                for (int j = i; j < end; j++)
+                {
+                    drawn[j] = j >= first && j < last ? colors[j] : Was(j);
+                }
+            }
+            if (moved)
+            {
+                Select(start, length);
+            }
+            drawnText = text;
+            drawnColors = drawn;
         }
     }
 
