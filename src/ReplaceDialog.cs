@@ -74,15 +74,17 @@ public partial class ReplaceDialog : Form
         /// 選択文字色を消しても、検索文字・置換文字を可視化
         _RichTextBox.HideSelection = false;
 
-        // The limit passed to Find is twice the text length, e.g. 1000 for 500 characters.
+        // The limit passed to Find is twice the text length, e.g. 1000 for 500 characters. It is
+        // worked out again after each replacement, which may lengthen the text.
         int _wordLength = Len(_RichTextBox.Text) * 2;
         /// 置換対象件数
         int _Counter = 0;
         while (true)
         {
-            // Replacing starts from searchp, not from the top. The selection and searchp are saved
-            // so a failed first search can put them back.
-            startPos = searchp;
+            // Replacing starts from searchp, not from the top, but from the top after a Replace All
+            // has left it at -1. The selection and searchp are saved so a failed first search can
+            // put them back.
+            startPos = Math.Max(searchp, 0);
             int selStart = _RichTextBox.SelectionStart;
             int selLength = _RichTextBox.SelectionLength;
             int fp_save = searchp;
@@ -109,10 +111,12 @@ public partial class ReplaceDialog : Form
 
             _Counter++;
             // Selecting the match and then assigning SelectedText swaps it for the replacement.
-            // The next pass searches from that same position.
+            // The next pass searches from the end of the replacement, so it never finds it again.
             _RichTextBox.SelectionStart = searchp;
             _RichTextBox.SelectionLength = Len(_ReplaceWord);
             _RichTextBox.SelectedText = ReplaceText.Text;
+            searchp += Len(ReplaceText.Text);
+            _wordLength = Len(_RichTextBox.Text) * 2;
         }
     }
 
@@ -122,6 +126,10 @@ public partial class ReplaceDialog : Form
     /// </summary>
     private void replaceNext_Click(object sender, EventArgs e)
     {
+        // A match that Find Next has left selected is searched from its own start, so it is
+        // replaced, not skipped.
+        if (_RichTextBox.SelectionLength > 0 && _RichTextBox.SelectionStart == searchp)
+            searchp = 0;
         if (!FncSearchNext())
         {
             return;

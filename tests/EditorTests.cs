@@ -158,6 +158,18 @@ public class EditorTests
             dialog.ReplaceText.Text = "c";
             Assert.Equal(new[] { "2件、置換しました。" }, Ui.Answer(dialog.ReplaceAll.PerformClick, box => Ui.Click(box, "OK")));
             Assert.Equal("c x c x b", sql.Text);
+            // Again from the top, past each replacement that holds the search text, to the end of
+            // the lengthened text.
+            dialog.SearchText.Text = "c";
+            dialog.ReplaceText.Text = "c_is_now_a_long_name";
+            Assert.Equal(new[] { "2件、置換しました。" }, Ui.Answer(dialog.ReplaceAll.PerformClick, box => Ui.Click(box, "OK")));
+            Assert.Equal("c_is_now_a_long_name x c_is_now_a_long_name x b", sql.Text);
+            // 置換して次に replaces the match that 次を検索 shows.
+            dialog.SearchText.Text = "x";
+            dialog.ReplaceText.Text = "y";
+            dialog.SearchNext.PerformClick();
+            dialog.ReplaceNext.PerformClick();
+            Assert.Equal("c_is_now_a_long_name y c_is_now_a_long_name x b", sql.Text);
 
             sql.Text = "abc\ndef";
             sql.ActiveTextAreaControl.TextArea.Select(6, 0);
