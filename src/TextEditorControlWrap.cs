@@ -253,7 +253,7 @@ namespace CsSQLClient
 
                 // 選択領域の先頭位置
                 int selOffset;
-                selOffset = _TextEditorControl.ActiveTextAreaControl.SelectionManager.SelectionCollection[0].Offset;
+                selOffset = SelectionStart;
 
                 startLocation = _TextEditorControl.Document.OffsetToPosition(selOffset);
                 endLocation = _TextEditorControl.Document.OffsetToPosition(selOffset + value);
@@ -290,7 +290,7 @@ namespace CsSQLClient
         // 内容の変更(ReadOnly)
         public bool TextReadOnly
         {
-            get { return !_TextEditorControl.Document.ReadOnly; }
+            get { return _TextEditorControl.Document.ReadOnly; }
             set { _TextEditorControl.Document.ReadOnly = value; }
         }
 
