@@ -127,7 +127,7 @@ internal class ColorDialog : Form
 		AutoScaleDimensions = new SizeF(6f, 12f);
 		AutoScaleMode = AutoScaleMode.Font;
 		BackColor = SystemColors.Control;
-		CancelButton.Click += CancelButtonClick;
+		base.CancelButton = CancelButton;
 		ClientSize = new Size(175, 176);
 		Controls.Add(SetColorButton);
 		Controls.Add(CancelButton);
@@ -238,7 +238,10 @@ internal class ColorDialog : Form
             ((DefaultHighlightingStrategy)Program.SQL.Document.HighlightingStrategy).SetColorFor("Default", highlightColor);
 			Program.SQL.Refresh();
 		}
-		picColor.BackColor = colorDialog.Color;
+		if (selectedIndex >= 0)
+		{
+			picColor.BackColor = colorDialog.Color;
+		}
 	}
 
 	private void FrmColorLoad(object eventSender, EventArgs eventArgs)

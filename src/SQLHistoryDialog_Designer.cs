@@ -65,7 +65,7 @@ public partial class SQLHistoryDialog : global::System.Windows.Forms.Form
         DialogClose.Name = "DialogClose";
         DialogClose.Size = new global::System.Drawing.Size(88, 29);
         DialogClose.TabIndex = 1;
-        DialogClose.Text = "閉じる(&C)";
+        DialogClose.Text = "閉じる(&L)";
         DialogClose.UseVisualStyleBackColor = true;
         DialogClose.Click += new global::System.EventHandler(DialogClose_Click);
         // 
