@@ -74,9 +74,6 @@ public partial class ReplaceDialog : Form
         /// 選択文字色を消しても、検索文字・置換文字を可視化
         _RichTextBox.HideSelection = false;
 
-        // The limit passed to Find is twice the text length, e.g. 1000 for 500 characters. It is
-        // worked out again after each replacement, which may lengthen the text.
-        int _wordLength = Len(_RichTextBox.Text) * 2;
         /// 置換対象件数
         int _Counter = 0;
         while (true)
@@ -88,6 +85,9 @@ public partial class ReplaceDialog : Form
             int selStart = _RichTextBox.SelectionStart;
             int selLength = _RichTextBox.SelectionLength;
             int fp_save = searchp;
+            // The limit passed to Find is twice the text length, e.g. 1000 for 500 characters, taken
+            // on each pass, as a replacement may lengthen the text.
+            int _wordLength = Len(_RichTextBox.Text) * 2;
             searchp = _RichTextBox.Find(_ReplaceWord, startPos, _wordLength, (int)flag);
             if (searchp == -1)
             {
@@ -116,7 +116,6 @@ public partial class ReplaceDialog : Form
             _RichTextBox.SelectionLength = Len(_ReplaceWord);
             _RichTextBox.SelectedText = ReplaceText.Text;
             searchp += Len(ReplaceText.Text);
-            _wordLength = Len(_RichTextBox.Text) * 2;
         }
     }
 
