@@ -544,22 +544,22 @@ namespace CsSQLClient
             // 行の終了位置
             int lineEnd = endPos;
 
-            bool ignoreCase;
+            bool caseSensitive;
 
             //--単語単位で検索するかどうか
             bool wordMatch = false;
 
             //--大文字小文字を区別するかどうか
-            if ((mode & 0x4) == 4)
+            if ((mode & (int)RichTextBoxFinds.MatchCase) != 0)
             {
-                ignoreCase = true;
+                caseSensitive = true;
             }
             else
             {
-                ignoreCase = false;
+                caseSensitive = false;
             }
 
-            if ((mode & 0x2) == 2)
+            if ((mode & (int)RichTextBoxFinds.WholeWord) != 0)
             {
                 wordMatch = true; //--前後スペースなど
             }
@@ -567,7 +567,7 @@ namespace CsSQLClient
             //--内容の全検索をする（pos～endPosの範囲内）
             do
             {
-                if (TextUtility.RegionMatches(_TextEditorControl.ActiveTextAreaControl.Document, ignoreCase, index, keyword.Length, keyword))
+                if (TextUtility.RegionMatches(_TextEditorControl.ActiveTextAreaControl.Document, caseSensitive, index, keyword.Length, keyword))
                 {
                     string lastS = "";
                     string nextS = "";
