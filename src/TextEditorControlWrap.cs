@@ -77,10 +77,10 @@ namespace CsSQLClient
             var oRoot = oDoc.DocumentElement;
 
             //数値
-            var oDigans = oRoot.GetElementsByTagName("Digits");
-            if (oDigans.Count > 0)
+            var oDigits = oRoot.GetElementsByTagName("Digits");
+            if (oDigits.Count > 0)
             {
-                oDigans.Item(0).Attributes.GetNamedItem("color").InnerText = GetXMLColor(definedTextColor.numberColor);
+                oDigits.Item(0).Attributes.GetNamedItem("color").InnerText = GetXMLColor(definedTextColor.numberColor);
             }
 
             var oSpans = oRoot.GetElementsByTagName("Span");
@@ -199,13 +199,10 @@ namespace CsSQLClient
         {
             get
             {
-                int selLength;
-
                 // 選択領域がない場合は、 ActiveTextAreaControl.Caret.Offset を返す
                 if (_TextEditorControl.ActiveTextAreaControl.SelectionManager.SelectionCollection.Count > 0)
                 {
-                    selLength = _TextEditorControl.ActiveTextAreaControl.SelectionManager.SelectionCollection[0].Offset;
-                    return selLength;
+                    return _TextEditorControl.ActiveTextAreaControl.SelectionManager.SelectionCollection[0].Offset;
                 }
                 else
                 {
@@ -214,16 +211,13 @@ namespace CsSQLClient
             }
             set
             {
-                TextLocation startLocation = default;
-                TextLocation endLocation = default;
-
-                startLocation = _TextEditorControl.Document.OffsetToPosition(value);      // 開始位置
-                endLocation = _TextEditorControl.Document.OffsetToPosition(value); // 終了位置
+                TextLocation startLocation = _TextEditorControl.Document.OffsetToPosition(value);      // 開始位置
+                TextLocation endLocation = _TextEditorControl.Document.OffsetToPosition(value); // 終了位置
 
                 // 選択領域の更新
                 _TextEditorControl.ActiveTextAreaControl.SelectionManager.SetSelection(startLocation, endLocation);
                 // エディタのキャレット位置を置き換え
-                _TextEditorControl.ActiveTextAreaControl.Caret.Position = new TextLocation(startLocation.X, startLocation.Y);
+                _TextEditorControl.ActiveTextAreaControl.Caret.Position = startLocation;
             }
         }
 
@@ -248,15 +242,11 @@ namespace CsSQLClient
             }
             set
             {
-                TextLocation startLocation = default;
-                TextLocation endLocation = default;
-
                 // 選択領域の先頭位置
-                int selOffset;
-                selOffset = SelectionStart;
+                int selOffset = SelectionStart;
 
-                startLocation = _TextEditorControl.Document.OffsetToPosition(selOffset);
-                endLocation = _TextEditorControl.Document.OffsetToPosition(selOffset + value);
+                TextLocation startLocation = _TextEditorControl.Document.OffsetToPosition(selOffset);
+                TextLocation endLocation = _TextEditorControl.Document.OffsetToPosition(selOffset + value);
 
                 // 選択領域の更新
                 _TextEditorControl.ActiveTextAreaControl.SelectionManager.SetSelection(startLocation, endLocation);
@@ -353,7 +343,7 @@ namespace CsSQLClient
                 }
                 catch (Exception ex)
                 {
-                    Microsoft.VisualBasic.Interaction.MsgBox("クリップボードへのコピーに失敗しました。 : " + ex.Message.ToString(), Microsoft.VisualBasic.MsgBoxStyle.Critical);
+                    Microsoft.VisualBasic.Interaction.MsgBox("クリップボードへのコピーに失敗しました。 : " + ex.Message, Microsoft.VisualBasic.MsgBoxStyle.Critical);
                 }
             }
         }
@@ -433,11 +423,8 @@ namespace CsSQLClient
 
         public void SelectAll()
         {
-            TextLocation startLocation = default;
-            TextLocation endLocation = default;
-
-            startLocation = _TextEditorControl.ActiveTextAreaControl.Document.OffsetToPosition(0);
-            endLocation = _TextEditorControl.ActiveTextAreaControl.Document.OffsetToPosition(_TextEditorControl.Text.Length);
+            TextLocation startLocation = _TextEditorControl.ActiveTextAreaControl.Document.OffsetToPosition(0);
+            TextLocation endLocation = _TextEditorControl.ActiveTextAreaControl.Document.OffsetToPosition(_TextEditorControl.Text.Length);
 
             _TextEditorControl.ActiveTextAreaControl.SelectionManager.SetSelection(startLocation, endLocation);
         }
@@ -448,7 +435,7 @@ namespace CsSQLClient
 
             var sw = new System.IO.StreamWriter(fileName, false, enc);
 
-            string fileText = _TextEditorControl.Text.ToString();
+            string fileText = _TextEditorControl.Text;
 
             sw.Write(fileText);
             sw.Close();
@@ -458,7 +445,6 @@ namespace CsSQLClient
         {
             _TextEditorControl.LoadFile(fileName);
             TextMode = _textMode;
-            return;
         }
 
         public bool RulerEnabled
@@ -671,7 +657,7 @@ namespace CsSQLClient
             set { _TextEditorControl.Height = value; }
         }
 
-        public int get_GetLineFromCharIndex(int index)
+        public int GetLineFromCharIndex(int index)
         {
             return _TextEditorControl.ActiveTextAreaControl.Document.GetLineNumberForOffset(index);
         }
@@ -681,9 +667,7 @@ namespace CsSQLClient
         {
             get
             {
-                int curLine;
-                curLine = _TextEditorControl.ActiveTextAreaControl.Caret.Line;
-                return curLine;
+                return _TextEditorControl.ActiveTextAreaControl.Caret.Line;
             }
         }
 
@@ -692,10 +676,7 @@ namespace CsSQLClient
         {
             get
             {
-                int curCol;
-                curCol = Convert.ToInt32(_TextEditorControl.ActiveTextAreaControl.Caret.Column);
-
-                return curCol;
+                return _TextEditorControl.ActiveTextAreaControl.Caret.Column;
             }
         }
 
