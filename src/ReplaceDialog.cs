@@ -19,18 +19,18 @@ public partial class ReplaceDialog : Form
     /// <summary>
     /// Every search and replace acts on this editor.
     /// </summary>
-    private TextEditorControlWrap _RichTextBox;
+    private TextEditorControlWrap _Editor;
 
     public int fp = 0;
-    private int _FncSearchNext_oldselectionstart;
-    private int _FncSearchNext_oldSelectionLength;
-    private int _FncSearchNext_oldfp;
+    private int oldSelectionStart;
+    private int oldSelectionLength;
+    private int oldSearchp;
 
-    public ReplaceDialog(TextEditorControlWrap richTextBox)
+    public ReplaceDialog(TextEditorControlWrap editor)
     {
         // この呼び出しはデザイナーで必要です。
         InitializeComponent();
-        _RichTextBox = richTextBox;
+        _Editor = editor;
     }
 
     /// <summary>
@@ -42,7 +42,7 @@ public partial class ReplaceDialog : Form
         // 選択文字列がなくなってもハイライトをキープする
         SearchText.HideSelection = false;
         ReplaceText.HideSelection = false;
-        SearchText.Text = _RichTextBox.SelectedText;
+        SearchText.Text = _Editor.SelectedText;
         // Clears the last match so the first search starts from the editor's selection.
         searchp = 0;
         // ---- 2019.6.22 Search文字列が空ならButtonをすべてdisable
@@ -72,7 +72,7 @@ public partial class ReplaceDialog : Form
         string _ReplaceWord = SearchText.Text;
 
         /// 選択文字色を消しても、検索文字・置換文字を可視化
-        _RichTextBox.HideSelection = false;
+        _Editor.HideSelection = false;
 
         /// 置換対象件数
         int _Counter = 0;
@@ -82,13 +82,13 @@ public partial class ReplaceDialog : Form
             // has left it at -1. The selection and searchp are saved so a failed first search can
             // put them back.
             startPos = Math.Max(searchp, 0);
-            int selStart = _RichTextBox.SelectionStart;
-            int selLength = _RichTextBox.SelectionLength;
-            int fp_save = searchp;
+            int selStart = _Editor.SelectionStart;
+            int selLength = _Editor.SelectionLength;
+            int searchpSave = searchp;
             // The limit passed to Find is twice the text length, e.g. 1000 for 500 characters, taken
             // on each pass, as a replacement may lengthen the text.
-            int _wordLength = Len(_RichTextBox.Text) * 2;
-            searchp = _RichTextBox.Find(_ReplaceWord, startPos, _wordLength, (int)flag);
+            int _searchEnd = Len(_Editor.Text) * 2;
+            searchp = _Editor.Find(_ReplaceWord, startPos, _searchEnd, (int)flag);
             if (searchp == -1)
             {
                 // When nothing was replaced, the selection and searchp are restored. Otherwise
@@ -96,9 +96,9 @@ public partial class ReplaceDialog : Form
                 if (_Counter == 0)
                 {
                     Interaction.MsgBox("\"" + _ReplaceWord + "\"が見つかりません。");
-                    _RichTextBox.SelectionStart = selStart;
-                    _RichTextBox.SelectionLength = selLength;
-                    searchp = fp_save;
+                    _Editor.SelectionStart = selStart;
+                    _Editor.SelectionLength = selLength;
+                    searchp = searchpSave;
                 }
                 else
                 {
@@ -112,9 +112,9 @@ public partial class ReplaceDialog : Form
             _Counter++;
             // Selecting the match and then assigning SelectedText swaps it for the replacement.
             // The next pass searches from the end of the replacement, so it never finds it again.
-            _RichTextBox.SelectionStart = searchp;
-            _RichTextBox.SelectionLength = Len(_ReplaceWord);
-            _RichTextBox.SelectedText = ReplaceText.Text;
+            _Editor.SelectionStart = searchp;
+            _Editor.SelectionLength = Len(_ReplaceWord);
+            _Editor.SelectedText = ReplaceText.Text;
             searchp += Len(ReplaceText.Text);
         }
     }
@@ -127,14 +127,14 @@ public partial class ReplaceDialog : Form
     {
         // A match that Find Next has left selected is searched from its own start, so it is
         // replaced, not skipped.
-        if (_RichTextBox.SelectionLength > 0 && _RichTextBox.SelectionStart == searchp)
+        if (_Editor.SelectionLength > 0 && _Editor.SelectionStart == searchp)
             searchp = 0;
         if (!FncSearchNext())
         {
             return;
         }
 
-        _RichTextBox.SelectedText = ReplaceText.Text;
+        _Editor.SelectedText = ReplaceText.Text;
     }
 
     /// <summary>
@@ -154,13 +154,13 @@ public partial class ReplaceDialog : Form
         string _ReplaceWord = SearchText.Text;
 
         /// 選択文字色を消しても、検索文字・置換文字を可視化
-        _RichTextBox.HideSelection = false;
+        _Editor.HideSelection = false;
         /// 始点(searchp)
         if (searchp == 0)
         {
             // With no selection, startPos keeps its previous value, which is 0 on first use.
-            if (_RichTextBox.SelectionLength > 0)
-                startPos = _RichTextBox.SelectionStart;
+            if (_Editor.SelectionLength > 0)
+                startPos = _Editor.SelectionStart;
         }
         else
         {
@@ -169,34 +169,34 @@ public partial class ReplaceDialog : Form
             startPos = searchp + 1;
         }
 
-        /// 終点(_wordLength)
-        int _wordLength = Len(_RichTextBox.Text) * 2;
+        /// 終点(_searchEnd)
+        int _searchEnd = Len(_Editor.Text) * 2;
         /// 検索しようとした前の選択位置
-        _FncSearchNext_oldselectionstart = _RichTextBox.SelectionStart;
-        _FncSearchNext_oldSelectionLength = _RichTextBox.SelectionLength;
-        _FncSearchNext_oldfp = searchp;
+        oldSelectionStart = _Editor.SelectionStart;
+        oldSelectionLength = _Editor.SelectionLength;
+        oldSearchp = searchp;
         /// Find検索開始
-        searchp = _RichTextBox.Find(_ReplaceWord, startPos, _wordLength, (int)flag);
+        searchp = _Editor.Find(_ReplaceWord, startPos, _searchEnd, (int)flag);
         if (searchp == -1)
         {
             Interaction.MsgBox("\"" + _ReplaceWord + "\"が見つかりません。");
-            _RichTextBox.SelectionStart = _FncSearchNext_oldselectionstart;
-            _RichTextBox.SelectionLength = _FncSearchNext_oldSelectionLength;
-            searchp = _FncSearchNext_oldfp;
+            _Editor.SelectionStart = oldSelectionStart;
+            _Editor.SelectionLength = oldSelectionLength;
+            searchp = oldSearchp;
             return false;
         }
         else
         {
             /// 見つけた単語に選択フォーカスを持っていく
-            _RichTextBox.SelectionStart = searchp;
-            _RichTextBox.SelectionLength = Len(_ReplaceWord);
+            _Editor.SelectionStart = searchp;
+            _Editor.SelectionLength = Len(_ReplaceWord);
             return true;
         }
     }
 
     // ---- Main側から検索を呼び出す場合に使用
 
-    public void SearchNextProcess(object richtextbox)
+    public void SearchNextProcess(object editor)
     {
         FncSearchNext();
     }
