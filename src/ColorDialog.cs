@@ -153,11 +153,10 @@ internal class ColorDialog : Form
 	{
 		// In dark mode the "Default" highlight pairs the basic colour with the saved background
 		// outside TextColor, so it is rebuilt from the snapshot and the editor redrawn.
-		Program.SQL.TextColor = this.SQLColorBak;
+		Program.SQL.TextColor = SQLColorBak;
 		if (Settings.Default.darkMode)
 		{
-			Color color = ColorTranslator.FromHtml(Settings.Default.BackColor);
-            HighlightColor highlightColor = new HighlightColor(this.SQLColorBak.basicColor, color, bold: false, italic: false);
+			HighlightColor highlightColor = new HighlightColor(SQLColorBak.basicColor, ColorTranslator.FromHtml(Settings.Default.BackColor), bold: false, italic: false);
             ((DefaultHighlightingStrategy)Program.SQL.Document.HighlightingStrategy).SetColorFor("Default", highlightColor);
 			Program.SQL.Refresh();
 		}
@@ -176,29 +175,29 @@ internal class ColorDialog : Form
 	private void SetColorButtonClick(object eventSender, EventArgs eventArgs)
 	{
 		System.Windows.Forms.ColorDialog colorDialog = new();
-        TextEditorControlWrap.TXTCOLOR tXTCOLOR = Program.SQL.TextColor;
+		TextEditorControlWrap.TXTCOLOR textColor = Program.SQL.TextColor;
 		int selectedIndex = TokenList.SelectedIndex;
 		// Indices follow the item order in FrmColorLoad: 0 basic, 1 reserved words, 2 comments, 3
 		// symbols, 4 literals, 5 numbers.
 		switch (selectedIndex)
 		{
 			case 0:
-				colorDialog.Color = tXTCOLOR.basicColor;
+				colorDialog.Color = textColor.basicColor;
 				break;
 			case 1:
-				colorDialog.Color = tXTCOLOR.reserveColor;
+				colorDialog.Color = textColor.reserveColor;
 				break;
 			case 2:
-				colorDialog.Color = tXTCOLOR.commentColor;
+				colorDialog.Color = textColor.commentColor;
 				break;
 			case 3:
-				colorDialog.Color = tXTCOLOR.symbolColor;
+				colorDialog.Color = textColor.symbolColor;
 				break;
 			case 4:
-				colorDialog.Color = tXTCOLOR.literalColor;
+				colorDialog.Color = textColor.literalColor;
 				break;
 			case 5:
-				colorDialog.Color = tXTCOLOR.numberColor;
+				colorDialog.Color = textColor.numberColor;
 				break;
 		}
 		if (colorDialog.ShowDialog() != DialogResult.OK)
@@ -233,8 +232,7 @@ internal class ColorDialog : Form
 		if (Settings.Default.darkMode)
 		{
 			// BackColor is stored as an HTML colour string, e.g. "#1E1E1E" gives RGB 30, 30, 30.
-			Color color = ColorTranslator.FromHtml(Settings.Default.BackColor);
-            HighlightColor highlightColor = new(Program.SQL.TextColor.basicColor, color, bold: false, italic: false);
+			HighlightColor highlightColor = new(Program.SQL.TextColor.basicColor, ColorTranslator.FromHtml(Settings.Default.BackColor), bold: false, italic: false);
             ((DefaultHighlightingStrategy)Program.SQL.Document.HighlightingStrategy).SetColorFor("Default", highlightColor);
 			Program.SQL.Refresh();
 		}
@@ -253,26 +251,23 @@ internal class ColorDialog : Form
 		TokenList.Items.Add("記号");
 		TokenList.Items.Add("リテラル");
 		TokenList.Items.Add("数字");
-		this.SQLColorBak = Program.SQL.TextColor;
+		SQLColorBak = Program.SQL.TextColor;
 	}
 
 	private void FrmColorFormClosing(object eventSender, FormClosingEventArgs eventArgs)
 	{
-		bool cancel = eventArgs.Cancel;
 		if (eventArgs.CloseReason == CloseReason.None && Interaction.MsgBox("設定を保存して終了しますか？", MsgBoxStyle.OkCancel | MsgBoxStyle.Critical | MsgBoxStyle.Question) == MsgBoxResult.Cancel)
 		{
-			cancel = true;
+			eventArgs.Cancel = true;
 		}
-		eventArgs.Cancel = cancel;
 	}
 
 	private void TokenListSelectedIndexChanged(object eventSender, EventArgs eventArgs)
 	{
 		// Finds the first selected item. With none selected, i ends at Count, no case matches and
 		// picColor keeps its colour.
-		int num = TokenList.Items.Count - 1;
 		int i;
-		for (i = 0; i <= num && !TokenList.GetSelected(i); i++)
+		for (i = 0; i < TokenList.Items.Count && !TokenList.GetSelected(i); i++)
 		{
 		}
 		TextEditorControlWrap.TXTCOLOR textColor = Program.SQL.TextColor;

@@ -54,7 +54,7 @@ public class LoginDialog : Form
         }
         catch (Exception ex)
         {
-            MessageBox.Show("frmLogin_Load : " + ex.Message.ToString());
+            MessageBox.Show("frmLogin_Load : " + ex.Message);
         }
     }
 

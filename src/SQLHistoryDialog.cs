@@ -32,8 +32,7 @@ public partial class SQLHistoryDialog : Form
         else
         {
             // Entries are trimmed for display, and Run and Copy use the trimmed text.
-            int loopTo = Program.sqlHist.Count - 1;
-            for (int RecCnt = 0; RecCnt <= loopTo; RecCnt++)
+            for (int RecCnt = 0; RecCnt < Program.sqlHist.Count; RecCnt++)
                 SQLHist.Items.Add(Trim(Program.sqlHist[RecCnt].ToString()));
         }
     }
