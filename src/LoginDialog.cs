@@ -78,9 +78,9 @@ public class LoginDialog : Form
                     DialogResult = DialogResult.OK;
                     Hide();
                 }
-                catch (Exception ex2)
+                catch (Exception ex)
                 {
-                    Interaction.MsgBox("データベースのオープンで失敗しました。" + ex2.ToString(), MsgBoxStyle.Critical, "ログイン");
+                    Interaction.MsgBox("データベースのオープンで失敗しました。" + ex.ToString(), MsgBoxStyle.Critical, "ログイン");
                     DialogResult = DialogResult.Abort;
                     Application.Exit();
                 }
